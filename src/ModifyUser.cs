@@ -52,30 +52,30 @@ namespace qpos_KIT {
              log.Createlogfile("Modify User ", ": INFO : and User Details modified Successfully");
              this.Close();
              u.Dispose();
-            } else {
-             conpassworderrorlbl.Text = "Confirm Password does not match";
             }
            } else {
-            conpassworderrorlbl.Text = "Please Enter Alphanumeric Characters Only!";
+            conpassworderrorlbl.Text = "Confirm Password does not match";
            }
           } else {
-           conpassworderrorlbl.Text = "Please Enter Confirm Password!";
+           conpassworderrorlbl.Text = "Please Enter Alphanumeric Characters Only!";
           }
          } else {
-          newpassoederrorlbl.Text = "Please Enter Alphanumeric Characters,Length should be min 8,max 10!";
+          conpassworderrorlbl.Text = "Please Enter Confirm Password!";
          }
         } else {
-         newpassoederrorlbl.Text = "Enter The New Password!";
+         newpassoederrorlbl.Text = "Please Enter Alphanumeric Characters,Length should be min 8,max 10!";
         }
        } else {
-        oldpassworderrorlbl.Text = "Old Password not match!";
+        newpassoederrorlbl.Text = "Enter The New Password!";
        }
       } else {
-       oldpassworderrorlbl.Text = "Enter Minimum Password Length!";
+       oldpassworderrorlbl.Text = "Old Password not match!";
       }
      } else {
-      oldpassworderrorlbl.Text = "Enter the Old Password!";
+      oldpassworderrorlbl.Text = "Enter Minimum Password Length!";
      }
+    } else {
+     oldpassworderrorlbl.Text = "Enter the Old Password!";
     }
 
    } catch (Exception Ex) {
