@@ -62,15 +62,16 @@ namespace qpos_KIT
             {
                 answer = ex.Message;
             }
+            bool injected = answer == "OK";
             Main mn = new Main();
-            string result = answer == "OK" ? KeyNamecmb.Text + " injected" : KeyNamecmb.Text + " injection failed: " + answer;
+            string result = injected ? KeyNamecmb.Text + " injected" : KeyNamecmb.Text + " injection failed: " + answer;
             if (mn.ReadSettingsXml("kcv") == "1")
             {
                 result += "\nKCV: " + kcv;
             }
             if (mn.ReadSettingsXml("log") == "1")
             {
-                log.Createlogfile("KeySelect       : INFO  :", "  " + KeyNamecmb.Text + (answer == "OK" ? " injected" : " not injected") + ", KCV " + kcv);
+                log.Createlogfile("KeySelect       : INFO  :", "  " + KeyNamecmb.Text + (injected ? " injected" : " not injected") + ", KCV " + kcv);
             }
             Resultlbl.Text = result;
         }
