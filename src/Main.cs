@@ -186,6 +186,7 @@ namespace qpos_KIT
                                 {
                                     MessageBox.Show("Incorrect XML File ", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                     Application.Exit();
+                                    return "0";
                                 }
                                 return kcvVal;
                             }
@@ -200,6 +201,7 @@ namespace qpos_KIT
                                 {
                                     MessageBox.Show("Incorrect XML File ", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                     Application.Exit();
+                                    return "0";
                                 }
                                 return logVal;
                             }
@@ -268,7 +270,7 @@ namespace qpos_KIT
                         {
                             parser.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
                             parser.SetDelimiters(",");
-                            while (!parser.EndOfData)
+                            while (!parser.EndOfData && strval[1] == null)
                             {
                                 //Processing row
                                 try

@@ -38,8 +38,8 @@ namespace qpos_KIT {
            if (newpasswordtxt.Text == conpasswordtxt.Text) {
             Okbtn.Focus();
 
-            if (File.Exists(path)) {
-             File.Delete(path);
+            if (File.Exists(userPath)) {
+             File.Delete(userPath);
             }
 
             using (StreamWriter sw = new StreamWriter(new FileStream(userPath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))) {

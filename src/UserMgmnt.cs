@@ -25,7 +25,7 @@ namespace qpos_KIT
             string dec = AppDomain.CurrentDomain.BaseDirectory + "UserDetails_dec.dat";
             if (new EncryptDecrypt().Decrypt_File() == "1")
             {
-                string[] fields = File.ReadAllText(dec).Trim().Split(',');
+                string[] fields = File.ReadAllText(dec).Trim().Split('\r', '\n')[0].Split(',');
                 File.Delete(dec);
                 user = fields[0];
                 password = fields.Length > 1 ? fields[1] : "";

@@ -91,6 +91,9 @@ namespace qpos_KIT.Tests
             DefaultUser();
             Assert.Equal(new[] { "InputBox", "KeySelect" }, Dialogs(() => Click(new Main(), "Keybtn_Click"), Password("admin123")));
             Assert.Equal(new[] { "InputBox", "Wrong password" }, Dialogs(() => Click(new Main(), "Keybtn_Click"), Password("admin999")));
+            File.WriteAllText(Dir + "UD.dat", "admin,admin123\r\nold,oldpass99\r\n");
+            new EncryptDecrypt().Encrypt_File();
+            Assert.Equal(new[] { "InputBox", "KeySelect" }, Dialogs(() => Click(new Main(), "Keybtn_Click"), Password("admin123")));
         }
 
         [Fact]
@@ -121,6 +124,15 @@ namespace qpos_KIT.Tests
             Assert.Equal(new[] { "ModifyUser", "User Details modified Successfully" }, seen);
             Assert.Equal("admin,new_pass-9", StoredUser());
             Assert.Equal(new[] { "InputBox", "KeySelect" }, Dialogs(() => Click(new Main(), "Keybtn_Click"), Password("new_pass-9")));
+            // A save that can't write keeps the stored user
+            Directory.CreateDirectory(Dir + "UD.dat");
+            ModifyUser failed = new ModifyUser("admin", "new_pass-9");
+            failed.Usernametxt.Text = "admin";
+            failed.oldpasswordtxt.Text = "new_pass-9";
+            failed.newpasswordtxt.Text = failed.conpasswordtxt.Text = "newpass99";
+            Dialogs(() => Click(failed, "Okbtn_Click"), f => f.Close());
+            Directory.Delete(Dir + "UD.dat");
+            Assert.Equal("admin,new_pass-9", StoredUser());
         }
 
         [Theory]
