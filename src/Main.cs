@@ -36,7 +36,7 @@ namespace qpos_KIT
             InitializeComponent();
         }
 
-        private void pictureBox1_Click(object sender, EventArgs e)
+        private void DetectPinpad_Click(object sender, EventArgs e)
         {
             USBDevice usbdev = new USBDevice();
             usbdev.ShowDialog();
@@ -491,7 +491,7 @@ namespace qpos_KIT
             this.DetectPinpad.Size = new Size(122, 90);
             this.DetectPinpad.TabIndex = 1;
             this.DetectPinpad.TabStop = false;
-            this.DetectPinpad.Click += new EventHandler(this.pictureBox1_Click);
+            this.DetectPinpad.Click += new EventHandler(this.DetectPinpad_Click);
             // 
             // Main
             // 
