@@ -15,7 +15,7 @@ namespace qpos_KIT {
   internal Button Okbtn;
   internal Label usernameerrorlbl;
   internal Label oldpassworderrorlbl;
-  internal Label newpassoederrorlbl;
+  internal Label newpassworderrorlbl;
   internal Label conpassworderrorlbl;
 
   protected override void Dispose(bool disposing) {
@@ -39,7 +39,7 @@ namespace qpos_KIT {
    this.Okbtn = new Button();
    this.usernameerrorlbl = new Label();
    this.oldpassworderrorlbl = new Label();
-   this.newpassoederrorlbl = new Label();
+   this.newpassworderrorlbl = new Label();
    this.conpassworderrorlbl = new Label();
    this.SuspendLayout();
    // 
@@ -162,13 +162,13 @@ namespace qpos_KIT {
    this.oldpassworderrorlbl.TabIndex = 39;
    this.oldpassworderrorlbl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
    // 
-   // newpassoederrorlbl
+   // newpassworderrorlbl
    // 
-   this.newpassoederrorlbl.Location = new System.Drawing.Point(356, 192);
-   this.newpassoederrorlbl.Name = "newpassoederrorlbl";
-   this.newpassoederrorlbl.Size = new System.Drawing.Size(113, 61);
-   this.newpassoederrorlbl.TabIndex = 40;
-   this.newpassoederrorlbl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+   this.newpassworderrorlbl.Location = new System.Drawing.Point(356, 192);
+   this.newpassworderrorlbl.Name = "newpassworderrorlbl";
+   this.newpassworderrorlbl.Size = new System.Drawing.Size(113, 61);
+   this.newpassworderrorlbl.TabIndex = 40;
+   this.newpassworderrorlbl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
    // 
    // conpassworderrorlbl
    // 
@@ -186,7 +186,7 @@ namespace qpos_KIT {
    this.ClientSize = new System.Drawing.Size(476, 414);
    this.Controls.Add(this.usernameerrorlbl);
    this.Controls.Add(this.oldpassworderrorlbl);
-   this.Controls.Add(this.newpassoederrorlbl);
+   this.Controls.Add(this.newpassworderrorlbl);
    this.Controls.Add(this.conpassworderrorlbl);
    this.Controls.Add(this.closebtn);
    this.Controls.Add(this.Okbtn);

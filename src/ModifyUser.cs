@@ -63,10 +63,10 @@ namespace qpos_KIT {
           conpassworderrorlbl.Text = "Please Enter Confirm Password!";
          }
         } else {
-         newpassoederrorlbl.Text = "Please Enter Alphanumeric Characters,Length should be min 8,max 10!";
+         newpassworderrorlbl.Text = "Please Enter Alphanumeric Characters,Length should be min 8,max 10!";
         }
        } else {
-        newpassoederrorlbl.Text = "Enter The New Password!";
+        newpassworderrorlbl.Text = "Enter The New Password!";
        }
       } else {
        oldpassworderrorlbl.Text = "Old Password not match!";

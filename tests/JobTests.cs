@@ -139,8 +139,8 @@ namespace qpos_KIT.Tests
         [InlineData("", "", "", "oldpassworderrorlbl", "Enter the Old Password!")]
         [InlineData("admin12", "", "", "oldpassworderrorlbl", "Enter Minimum Password Length!")]
         [InlineData("admin124", "", "", "oldpassworderrorlbl", "Old Password not match!")]
-        [InlineData("admin123", "", "", "newpassoederrorlbl", "Enter The New Password!")]
-        [InlineData("admin123", "new pass!", "", "newpassoederrorlbl", "Please Enter Alphanumeric Characters,Length should be min 8,max 10!")]
+        [InlineData("admin123", "", "", "newpassworderrorlbl", "Enter The New Password!")]
+        [InlineData("admin123", "new pass!", "", "newpassworderrorlbl", "Please Enter Alphanumeric Characters,Length should be min 8,max 10!")]
         [InlineData("admin123", "newpass99", "", "conpassworderrorlbl", "Please Enter Confirm Password!")]
         [InlineData("admin123", "newpass99", "newpass98", "conpassworderrorlbl", "Confirm Password does not match")]
         public void ModifyUserNamesTheFailedCheck(string old, string password, string confirm, string label, string message)
