@@ -19,15 +19,12 @@ namespace qpos_KIT {
   private Logger log = new Logger();
 
   private void Okbtn_Click(object sender, EventArgs e) {
-   Main mn = new Main();
    UserMgmnt u = new UserMgmnt();
    EncryptDecrypt ed = new EncryptDecrypt();
 
-   string path = "";
    string userPath = "";
    try {
     userPath = AppDomain.CurrentDomain.BaseDirectory + "UD.dat";
-    path = AppDomain.CurrentDomain.BaseDirectory + "UserDetails.dat";
     if (!String.IsNullOrEmpty(oldpasswordtxt.Text)) {
      if (oldpasswordtxt.Text.Length > 7) {
       if (oldpasswordtxt.Text == pwd) {
