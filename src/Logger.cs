@@ -9,7 +9,7 @@ namespace qpos_KIT
         private string kcvval = string.Empty;
         private string logval = string.Empty;
 
-        public void Createlogfile(string pinpadno, string prmMsg)
+        public void Createlogfile(string source, string prmMsg)
         {
             string logpath = null;
             string vDTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:");
