@@ -12,11 +12,11 @@ namespace qpos_KIT.Tests
 {
     // The tests share the output folder's files, as the program does; they need an X display,
     // and the pinpad stand-in at /dev/ttyUSB0 (stubs/start.sh starts both).
-    public class JobTests
+    public class ProgramTests
     {
         static readonly string Dir;
 
-        static JobTests()
+        static ProgramTests()
         {
             // Under Mono, xunit's AppDomain has its base without the trailing separator that the program's paths expect
             AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
